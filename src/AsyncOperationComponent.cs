@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Pending Unity load; removed when done.
+/// </summary>
+[App]
+public sealed class AsyncOperationComponent : Entitas.IComponent
+{
+    public AsyncOperation Value;
+}

@@ -1,0 +1,7 @@
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Flag created on each down beat and removed at cleanup.
+/// </summary>
+[Audio, Unique, Event(EventTarget.Any), Cleanup(CleanupMode.RemoveComponent)]
+public sealed class DownBeatComponent : Entitas.IComponent {}

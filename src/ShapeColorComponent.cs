@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Index into a color palette.
+/// </summary>
+[Event(EventTarget.Self)]
+public sealed class ShapeColorComponent : IComponent
+{
+    public int Value;
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Holds every subscriber on this entity; the event system copies the list before dispatch, so
+/// handlers may edit it while being called.
+/// </summary>
+[DontGenerate(false)]
+public sealed class ShapeListenerComponent : IComponent {
+    public List<IShapeListener> value;
+}
