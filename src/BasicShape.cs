@@ -5,7 +5,7 @@ public class BasicShape {
     public Vector2Int[] StartPositions { get; }
     public float Weight { get; }
 
-    public BasicShape(float weight, int maxFolds, Vector2Int[] startPositions) {
+    public BasicShape(float weight, int maxFolds, params Vector2Int[] startPositions) {
         MaxFolds = maxFolds;
         Weight = weight;
         StartPositions = startPositions;

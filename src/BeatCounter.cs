@@ -26,7 +26,7 @@ public class BeatCounter : ScriptableObject
         // Example: 120 bpm, value 1 and 44100 Hz give 60 / 120 * 44100 = 22050 samples.
         _samplePeriod = 60 / (Bpm * BeatDecimalValues.Values[(int)BeatValue]) * AudioClip.frequency;
 
-        if (BeatOffset != BeatValue.NoBeat) {
+        if (BeatOffset != BeatValue.None) {
             _sampleOffset = 60 / (Bpm * BeatDecimalValues.Values[(int)BeatOffset]) * AudioClip.frequency;
             if (NegativeBeatOffset) {
                 // Negative offset is measured back from the next beat.

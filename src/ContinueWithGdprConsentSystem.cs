@@ -19,7 +19,7 @@ public sealed class ContinueWithGdprConsentSystem : ReactiveSystem<AppEntity> {
     protected override bool Filter(AppEntity entity) {
         // Passes only while no decision exists and consent is not Pending, so the decision is made
         // once and later consent changes leave it unchanged for this run.
-        return entity.hasGdpr && !_contexts.app.hasContinueWithGdprConsent && entity.gdpr.Value != GdprConsent.Pending;
+        return entity.hasGdpr && !_contexts.app.hasContinueWithGdprConsent && entity.gdpr.Value != GdprConsent.RequiresUserInput;
     }
 
     protected override void Execute(List<AppEntity> entities) {

@@ -25,7 +25,7 @@ public sealed class GdprUserDataSystem : ReactiveSystem<AppEntity>, IInitializeS
     public void Initialize() {
         // With nothing saved, users flagged as affected start at Pending and everyone else at
         // OptIn. The flag must already be set when Initialize runs.
-        var defaultValue = _contexts.app.isUserAffectedByGdpr ? GdprConsent.Pending : GdprConsent.OptIn;
+        var defaultValue = _contexts.app.isUserAffectedByGdpr ? GdprConsent.RequiresUserInput : GdprConsent.OptIn;
         var consent = (GdprConsent)PlayerPrefs.GetInt(Key, (int)defaultValue);
         _contexts.app.SetGdpr(consent);
     }

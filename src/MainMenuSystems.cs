@@ -22,6 +22,11 @@ public partial class ToggleMainMenuSystem : ReactiveSystem<GameEntity>, IInitial
         UpdateMainMenuVisible();
     }
 
+    protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context)
+    {
+        return context.CreateCollector(GameMatcher.AnyOf(GameMatcher.CurrentLevel, GameMatcher.Pause, GameMatcher.MainMenu).AddedOrRemoved());
+    }
+
     protected override bool Filter(GameEntity entity)
     {
         // Any game entity change rechecks visibility.

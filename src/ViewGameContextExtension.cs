@@ -3,7 +3,7 @@ public static class ViewGameContextExtension
 	/// <summary>
 	/// The canvas entities must already have views, or these calls fail.
 	/// </summary>
-	public static GameEntity CreateAppCanvasView(this GameContext context, string assetName, bool isPooled)
+	public static GameEntity CreateAppCanvasView(this GameContext context, string assetName, bool isPooled = false)
 	{
 		return context.CreateCanvasView(assetName, context.appCanvasEntity.view.Value, false, isPooled);
 	}
@@ -13,12 +13,12 @@ public static class ViewGameContextExtension
 		return context.CreateCanvasView(assetName, context.appCanvasEntity.view.Value, true, isPooled);
 	}
 
-	public static GameEntity CreateGameCanvasView(this GameContext context, string assetName, bool isPooled)
+	public static GameEntity CreateGameCanvasView(this GameContext context, string assetName, bool isPooled = false)
 	{
 		return context.CreateCanvasView(assetName, context.gameCanvasEntity.view.Value, false, isPooled);
 	}
 
-	public static GameEntity CreateModalGameCanvasView(this GameContext context, string assetName, bool isPooled)
+	public static GameEntity CreateModalGameCanvasView(this GameContext context, string assetName, bool isPooled = false)
 	{
 		return context.CreateCanvasView(assetName, context.gameCanvasEntity.view.Value, true, isPooled);
 	}

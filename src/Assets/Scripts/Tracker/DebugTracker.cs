@@ -1,5 +1,3 @@
-namespace Assets.Scripts.Tracker
-{
     using DesperateDevs.Logging;
 
     /// <summary>
@@ -111,4 +109,3 @@ namespace Assets.Scripts.Tracker
 
         }
     }
-}

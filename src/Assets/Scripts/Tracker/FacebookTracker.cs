@@ -1,5 +1,3 @@
-namespace Assets.Scripts.Tracker
-{
     using System;
     using System.Collections.Generic;
     using Facebook.Unity;
@@ -237,4 +235,3 @@ namespace Assets.Scripts.Tracker
             });
         }
     }
-}

@@ -1,5 +1,3 @@
-namespace Assets.Scripts.Tracker
-{
     using DesperateDevs.Logging;
     using Firebase.Analytics;
 
@@ -125,4 +123,3 @@ namespace Assets.Scripts.Tracker
             FirebaseAnalytics.LogEvent("session_end", "duration", duration);
         }
     }
-}

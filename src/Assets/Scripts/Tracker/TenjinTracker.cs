@@ -1,5 +1,3 @@
-namespace Assets.Scripts.Tracker
-{
     /// <summary>
     /// Sends only a few events to Tenjin: the 25 and 100 interstitial milestones, clicks, and
     /// Connect when a session starts. Every other method does nothing.
@@ -108,4 +106,3 @@ namespace Assets.Scripts.Tracker
             _tracker = Tenjin.getInstance(tenjinApiKey);
         }
     }
-}

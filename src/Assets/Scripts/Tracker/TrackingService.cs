@@ -1,6 +1,3 @@
-namespace Assets.Scripts.Tracker
-{
-
     /// <summary>
     /// Passes each call to every tracker in the order given to the constructor. A tracker that
     /// throws stops the ones after it from getting the call.
@@ -182,4 +179,3 @@ namespace Assets.Scripts.Tracker
             }
         }
     }
-}

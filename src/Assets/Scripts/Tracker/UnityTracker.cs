@@ -1,5 +1,3 @@
-namespace Assets.Scripts.Tracker
-{
     using System.Collections.Generic;
     using UnityEngine.Analytics;
 
@@ -106,4 +104,3 @@ namespace Assets.Scripts.Tracker
             });
         }
     }
-}

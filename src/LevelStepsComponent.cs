@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Game, Unique, Event(EventTarget.Any)]
+public sealed class LevelStepsComponent : IComponent {
+    public Stack<LevelStep> Value;
+}

@@ -1,0 +1,7 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Audio]
+public sealed class PatternCounterComponent : IComponent {
+    public PatternCounter value;
+}

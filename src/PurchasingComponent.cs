@@ -1,0 +1,5 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[App, Unique]
+public sealed class PurchasingComponent : IComponent {}

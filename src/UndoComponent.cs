@@ -1,0 +1,5 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Input]
+public sealed class UndoComponent : IComponent {}
