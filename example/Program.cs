@@ -1,0 +1,128 @@
+// The host's part: loads a scene of the build list through the Unity stand-in's player loop and
+// reads commands from standard input, one a line (see README).
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        var dataFolder = Path.GetFullPath(args.Length > 0 ? args[0] : "example-data");
+        Directory.CreateDirectory(dataFolder);
+        Application.dataPath = Path.Combine(dataFolder, "Assets");
+        Application.persistentDataPath = dataFolder;
+        PlayerPrefs.FilePath = Path.Combine(dataFolder, "playerprefs.json");
+
+        BuildSettings.Apply();
+        SceneManager.LoadScene(args.Length > 1 ? int.Parse(args[1]) : 0);
+        PlayerLoop.RunFrame();
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            try
+            {
+                if (!Run(words)) break;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
+        }
+        return 0;
+    }
+
+    static bool Run(string[] words)
+    {
+        switch (words[0])
+        {
+            case "frames": PlayerLoop.RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
+            case "click": Report(PlayerLoop.Click(Find(words[1]))); break;
+            case "press": Report(PlayerLoop.Press(Find(words[1]))); break;
+            case "release": Report(PlayerLoop.Release(Find(words[1]))); break;
+            case "swipe": Report(PlayerLoop.Swipe(Find(words[1]), Direction(words[2]))); break;
+            case "key": PlayerLoop.PressKey(Enum.Parse<KeyCode>(words[1], true)); PlayerLoop.RunFrame(); break;
+            case "pause": PlayerLoop.Pause(true); PlayerLoop.RunFrame(); break;
+            case "resume": PlayerLoop.Pause(false); PlayerLoop.RunFrame(); break;
+            case "screen": PrintScreen(); break;
+            case "quit": return false;
+            default: Console.WriteLine("unknown command: " + words[0]); break;
+        }
+        return true;
+    }
+
+    static void Report(bool delivered)
+    {
+        if (!delivered) Console.WriteLine("nothing took the event");
+        PlayerLoop.RunFrame();
+    }
+
+    static Vector2 Direction(string word)
+    {
+        switch (word)
+        {
+            case "up": return new Vector2(0, 100);
+            case "down": return new Vector2(0, -100);
+            case "left": return new Vector2(-100, 0);
+            case "right": return new Vector2(100, 0);
+            default: throw new ArgumentException("swipe direction is up, down, left or right");
+        }
+    }
+
+    // A path of names from a root ("GameSceneRoot/GameCanvas/Hud/Pause"), or the last part alone:
+    // the first active object that ends with it.
+    static GameObject Find(string path)
+    {
+        var found = PlayerLoop.Roots.SelectMany(r => Walk(r.transform, ""))
+            .FirstOrDefault(e => e.path == path || e.path.EndsWith("/" + path)).transform;
+        return found != null ? found.gameObject : throw new ArgumentException("no active object " + path);
+    }
+
+    static System.Collections.Generic.IEnumerable<(string path, Transform transform)> Walk(Transform t, string prefix)
+    {
+        if (!t.gameObject.activeSelf) yield break;
+        var path = prefix + t.name;
+        yield return (path, t);
+        for (var i = 0; i < t.childCount; i++)
+            foreach (var e in Walk(t.GetChild(i), path + "/")) yield return e;
+    }
+
+    static void PrintScreen()
+    {
+        foreach (var (path, t) in PlayerLoop.Roots.SelectMany(r => Walk(r.transform, "")))
+        {
+            var text = t.GetComponent<TMPro.TMP_Text>()?.text ?? t.GetComponent<UnityEngine.UI.Text>()?.text;
+            Console.WriteLine(string.IsNullOrEmpty(text) ? path : $"{path}: \"{text.Replace("\n", "\\n")}\"");
+        }
+        PrintLevel();
+    }
+
+    // The level's tiles as a grid, top row first: a shape's colour index on its tiles (upper case
+    // letters once complete), '.' on the free cells.
+    static void PrintLevel()
+    {
+        var game = Contexts.sharedInstance.game;
+        if (!game.hasLevelShape) return;
+        var cells = game.levelShape.Tiles;
+        var shapes = game.GetGroup(GameMatcher.AllOf(GameMatcher.Shape, GameMatcher.ShapeColor)).GetEntities();
+        Console.WriteLine($"level {game.currentLevel.Value + 1}:");
+        for (var y = cells.Max(c => c.y); y >= cells.Min(c => c.y); y--)
+        {
+            var row = "";
+            for (var x = cells.Min(c => c.x); x <= cells.Max(c => c.x); x++)
+            {
+                var p = new Vector2Int(x, y);
+                var shape = shapes.FirstOrDefault(s => s.shape.Tiles.Contains(p));
+                row += shape == null ? (cells.Contains(p) ? '.' : ' ')
+                    : (char)((shape.isShapeComplete ? 'A' : 'a') + shape.shapeColor.Value);
+            }
+            Console.WriteLine("  " + row);
+        }
+    }
+}
