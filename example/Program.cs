@@ -99,8 +99,17 @@ public static class Program
         {
             var text = t.GetComponent<TMPro.TMP_Text>()?.text ?? t.GetComponent<UnityEngine.UI.Text>()?.text;
             Console.WriteLine(string.IsNullOrEmpty(text) ? path : $"{path}: \"{text.Replace("\n", "\\n")}\"");
+            PrintTexture(t.GetComponent<UnityEngine.UI.RawImage>()?.texture as Texture2D);
         }
         PrintLevel();
+    }
+
+    // A raw image's texture as a grid of RGB hex colours, top row first.
+    static void PrintTexture(Texture2D texture)
+    {
+        for (var y = (texture?.height ?? 0) - 1; y >= 0; y--)
+            Console.WriteLine("  " + string.Join(" ", Enumerable.Range(0, texture.width)
+                .Select(x => (Color32)texture.GetPixel(x, y)).Select(c => $"{c.r:X2}{c.g:X2}{c.b:X2}")));
     }
 
     // The level's tiles as a grid, top row first: a shape's colour index on its tiles (upper case

@@ -34,7 +34,8 @@ public static partial class BuildSettings
     static Canvas Canvas(string name, Transform parent = null)
     {
         var canvas = Add<Canvas>(Node(name, parent));
-        Add<SafeAreaCanvas>(canvas.gameObject, ("ReferenceResolution", new Vector2(1080, 1920)));
+        Add<SafeAreaCanvas>(canvas.gameObject, ("ReferenceResolution", new Vector2(1080, 1920)),
+            ("Top", Add<LayoutElement>(Node("Top", canvas.transform))), ("Bottom", Add<LayoutElement>(Node("Bottom", canvas.transform))));
         return canvas;
     }
 

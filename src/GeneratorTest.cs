@@ -213,6 +213,7 @@ public class GeneratorTest : MonoBehaviour, IAnyGameInitializedListener, IAnySta
         // The counter is raised and written before the image, so both files describe the same
         // number of levels only when both writes succeed.
         LevelCount++;
+        Directory.CreateDirectory(Path.GetDirectoryName(PathToLevelCount));
         File.WriteAllText(PathToLevelCount, LevelCount.ToString());
         File.WriteAllBytes(PathToTexture, _levelsTexture.EncodeToPNG());
     }

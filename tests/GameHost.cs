@@ -15,7 +15,6 @@ public sealed class GameHost : IDisposable
 
     public GameHost(string dataFolder = null, int scene = 0)
     {
-        PlayerLoop.Reset();
         Contexts.sharedInstance = new Contexts();
         DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(DataFolder);
@@ -51,7 +50,8 @@ public sealed class GameHost : IDisposable
 
     public void Dispose()
     {
-        Assert.Empty(PlayerLoop.Exceptions);
+        var exceptions = PlayerLoop.Exceptions.ToArray();
         PlayerLoop.Reset();
+        Assert.Empty(exceptions);
     }
 }

@@ -11,7 +11,3 @@ namespace GameKit
     {
     }
 }
-
-namespace GameKit.CodeGeneration.Attributes
-{
-}
