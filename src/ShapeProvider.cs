@@ -34,7 +34,7 @@ public class ShapeProvider
         {   
             BasicShape basicShape = _basicShapes[weights.GetRandomWeightedIndex()];
             
-            Shape shape = new Shape(basicShape.StartPositions);
+            Shape shape = new Shape(basicShape.StartPositions.ToArray());
             // Random.Range on ints excludes the upper bound, so this gives 0 to 4.
             shape.Rotate(Random.Range(0, 5));
             

@@ -75,6 +75,7 @@ public class ShapeView : UnityView, IShapeListener, IShapeColorListener, IFolded
         foreach (var position in tiles.Where(p => !Tiles.ContainsKey(p)))
         {
             var tile = Instantiate(_tilePrefab, transform);
+            tile.name = $"Tile{position.x},{position.y}";
             tile.gameObject.SetActive(true);
             tile.transform.localPosition = new Vector3(position.x, position.y, entity.isSelectedShape ? SelectedTileZ : TileZ);
             tile.Renderer.material.color = _color;
