@@ -75,12 +75,14 @@ public static class Program
         }
     }
 
-    // A path of names from a root ("GameSceneRoot/GameCanvas/Hud/Pause"), or the last part alone:
-    // the first active object that ends with it.
+    // A path of names from a root ("GameSceneRoot/GameCanvas/Hud/Pause"), or its last parts: the
+    // first active object that ends with it, or the n-th with "#n" ("LevelItem(Clone)#2").
     static GameObject Find(string path)
     {
+        var parts = path.Split('#');
         var found = PlayerLoop.Roots.SelectMany(r => Walk(r.transform, ""))
-            .FirstOrDefault(e => e.path == path || e.path.EndsWith("/" + path)).transform;
+            .Where(e => e.path == parts[0] || e.path.EndsWith("/" + parts[0]))
+            .ElementAtOrDefault(parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0).transform;
         return found != null ? found.gameObject : throw new ArgumentException("no active object " + path);
     }
 

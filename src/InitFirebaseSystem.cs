@@ -6,6 +6,7 @@
  * finishes, whether it succeeds or not.
  */
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using DesperateDevs.Logging;
 using Entitas;
 using Firebase;
@@ -36,7 +37,7 @@ public sealed class InitFirebaseSystem : ReactiveSystem<AppEntity>, IInitializeS
     }
 
     protected override void Execute(List<AppEntity> entities) {
-        FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task => {
+        FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task => _contexts.app.mainThreadDispatcher.Value.Queue(() => {
             var dependencyStatus = task.Result;
             if (dependencyStatus == DependencyStatus.Available) {
                 _logger.Debug("Firebase initialized");
@@ -58,7 +59,7 @@ public sealed class InitFirebaseSystem : ReactiveSystem<AppEntity>, IInitializeS
             // Runs after both branches, so a failed dependency check never leaves the pending
             // marker behind.
             _contexts.app.GetEntityWithPendingInitialization(this)?.Destroy();
-        });
+        }), TaskContinuationOptions.ExecuteSynchronously);
     }
 
     void OnTokenReceived(object sender, TokenReceivedEventArgs args) {

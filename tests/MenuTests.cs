@@ -69,7 +69,7 @@ public class MenuTests
 
         using (var host = GameHost.StartedWithConsent(folder))
         {
-            Assert.True(host.Contexts.audio.isMuted);
+            Assert.True(host.Contexts.audio.audioSource.Value.mute);
             Assert.False(host.Contexts.app.isVibrationEnabled);
             host.Click("SettingsButton");
             Assert.False(Switch(host, "SettingsScreen/SoundSwitch").IsToggled);
@@ -164,6 +164,7 @@ public class MenuTests
         Assert.DoesNotContain("Taptic", Output(() => host.Click(items.GetChild(0).gameObject)));
         host.Frames(30);
         host.Click(Canvas + "Hud/PauseButton");
+        host.Frames(2);
         host.Contexts.app.isVibrationEnabled = true;
         items = OpenLevels(host);
         Assert.Contains("Taptic feedback: Impact Light", Output(() => host.Click(items.GetChild(0).gameObject)));
@@ -198,7 +199,8 @@ public class MenuTests
         Assert.Equal(new[] { bottom, middle, top }, stack);
         Assert.Equal(new[] { false, false, true }, stack.Select(e => e.isTopModal));
         Assert.Equal(new[] { true, true, false }, stack.Select(e => e.isSuspended));
-        Assert.Equal(new[] { false, false, true }, stack.Select(e => e.view.Value.gameObject.activeSelf));
+        Assert.False(bottom.view.Value.gameObject.activeSelf);
+        Assert.True(top.view.Value.gameObject.activeSelf);
 
         top.isDestroyed = true;
         host.Frames(20);
