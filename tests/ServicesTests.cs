@@ -8,8 +8,12 @@ using Firebase.Messaging;
 using UnityEngine;
 using Xunit;
 
-public class ServicesTests
+public class ServicesTests : IAnyDownBeatListener, IAnyBeatPatternListener
 {
+    int _downBeats, _patternBeats;
+    void IAnyDownBeatListener.OnAnyDownBeat(AudioEntity entity) => _downBeats++;
+    void IAnyBeatPatternListener.OnAnyBeatPattern(AudioEntity entity) => _patternBeats++;
+
     static string Printed(Action run)
     {
         var output = new StringWriter();
@@ -128,12 +132,12 @@ public class ServicesTests
         pattern.BeatValues = new[] { BeatValue.QuarterBeat };
         pattern.Initialize(host.Contexts);
         audio.CreateEntity().AddPatternCounter(pattern);
-        int downBeats = 0, patternBeats = 0;
-        audio.GetGroup(AudioMatcher.DownBeat).OnEntityAdded += (g, e, i, c) => downBeats++;
-        audio.GetGroup(AudioMatcher.BeatPattern).OnEntityAdded += (g, e, i, c) => patternBeats++;
+        var listener = audio.CreateEntity();
+        listener.AddAnyDownBeatListener(this);
+        listener.AddAnyBeatPatternListener(this);
         host.Frames(60);
-        Assert.Equal(2, downBeats);
-        Assert.Equal(2, patternBeats);
+        Assert.Equal(2, _downBeats);
+        Assert.Equal(2, _patternBeats);
     }
 
     [Theory]
