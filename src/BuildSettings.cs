@@ -67,8 +67,10 @@ public static partial class BuildSettings
         var root = Add<GameSceneRoot>(Node("GameSceneRoot"), ("StartsHidden", true));
         var gameCanvas = Add<UnityView>(Canvas("GameCanvas", root.transform).gameObject);
         var hud = Node("Hud", gameCanvas.transform).transform;
-        Add<CurrentLevelView>(Node("CurrentLevel", hud), ("_levelText", Label("Text", hud)));
-        Add<PauseButton>(Node("Pause", hud), ("_button", ImageButton("PauseButton", hud)));
+        var levelText = Label("CurrentLevel", hud);
+        Add<CurrentLevelView>(levelText.gameObject, ("_levelText", levelText));
+        var pauseButton = ImageButton("PauseButton", hud);
+        Add<PauseButton>(pauseButton.gameObject, ("_button", pauseButton));
         Add<LevelCompleteView>(Node("LevelComplete", hud));
         Add<LevelCompleteParticles>(Node("LevelCompleteParticles", hud),
             ("_particleSystems", new[] { Add<ParticleSystem>(Node("Confetti", hud)) }));
@@ -102,7 +104,8 @@ public static partial class BuildSettings
         Add<UiSprite>(title.gameObject, ("Image", title), ("Style", UiSpriteStyle.Title));
         view.PlayButton = Button("PlayButton", view.transform, "Play");
         view.LevelsButton = Button("LevelsButton", view.transform, "Levels");
-        Add<OpenSettingsButton>(Node("Settings", view.transform), ("_button", Button("SettingsButton", view.transform, "Settings")));
+        var settingsButton = Button("SettingsButton", view.transform, "Settings");
+        Add<OpenSettingsButton>(settingsButton.gameObject, ("_button", settingsButton));
         return view.gameObject;
     }
 

@@ -113,7 +113,7 @@ public class UndoAdsTests
             "{ \"GameKit.Gdpr.Consent\": 2, \"GameKit.Ads.AreAdsDisabled\": 1, \"GameKit.Ads.InterstitialsSeen\": 7 }");
         using var host = new GameHost(folder);
         host.Frames(60);
-        Assert.NotNull(GameObject.Find(Hud + "Pause"));
+        Assert.NotNull(GameObject.Find(Hud + "PauseButton"));
         Assert.Null(GameObject.Find(Hud + "Banner"));
         Assert.Equal(7, host.Contexts.app.interstitialsSeen.Value);
 
