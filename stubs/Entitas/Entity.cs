@@ -44,7 +44,6 @@ namespace Entitas {
         }
 
         public int retainCount { get { return _owners.Count; } }
-        public HashSet<object> owners { get { return _owners; } }
 
         public void Retain(object owner) {
             if (!_owners.Add(owner)) {
@@ -56,20 +55,6 @@ namespace Entitas {
             if (!_owners.Remove(owner)) {
                 throw new EntitasException("'" + owner + "' cannot release " + _entity + "!", "Entity is not retained by this object!");
             }
-        }
-    }
-
-    public sealed class UnsafeAERC : IAERC {
-        int _retainCount;
-
-        public int retainCount { get { return _retainCount; } }
-
-        public void Retain(object owner) {
-            _retainCount += 1;
-        }
-
-        public void Release(object owner) {
-            _retainCount -= 1;
         }
     }
 

@@ -253,7 +253,6 @@ namespace UnityEngine {
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time => (float)_time;
-        public static float unscaledTime => (float)UnscaledTime;
         internal static double UnscaledTime => frameCount / 60.0;
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
@@ -287,7 +286,6 @@ namespace UnityEngine {
 
     public static class Debug {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
@@ -297,7 +295,6 @@ namespace UnityEngine {
         public static string dataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "Data");
         public static string persistentDataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "PersistentData");
         public static string productName { get; set; } = "Game";
-        public static int targetFrameRate { get; set; } = -1;
         public static readonly List<string> OpenedURLs = new List<string>();
         public static void OpenURL(string url) {
             OpenedURLs.Add(url);
@@ -340,13 +337,9 @@ namespace UnityEngine {
             Prefs.TryGetValue(key, out var v) && v.Type == type ? v.ToObject<T>() : defaultValue;
         static void Set(string key, JToken value) { Prefs[key] = value; Save(); }
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue, JTokenType.Integer);
-        public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue, JTokenType.Float);
         public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue, JTokenType.String);
         public static void SetInt(string key, int value) => Set(key, new JValue(value));
-        public static void SetFloat(string key, float value) => Set(key, new JValue((double)value));
         public static void SetString(string key, string value) => Set(key, new JValue(value));
-        public static bool HasKey(string key) => Prefs.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
         public static void Save() {
             var dir = Path.GetDirectoryName(Path.GetFullPath(FilePath));
             Directory.CreateDirectory(dir);

@@ -26,10 +26,7 @@ namespace UnityEngine.SceneManagement {
         internal SceneManager.Data _data;
         public int buildIndex => _data?.BuildIndex ?? -1;
         public string name => _data?.Name;
-        public bool isLoaded => _data != null && _data.Loaded;
         public int handle => _data?.Handle ?? 0;
-        public bool IsValid() => _data != null;
-        public GameObject[] GetRootGameObjects() { var d = _data; return PlayerLoop.Roots.Where(g => g._scene._data == d).ToArray(); }
         public static bool operator ==(Scene a, Scene b) => a._data == b._data;
         public static bool operator !=(Scene a, Scene b) => a._data != b._data;
         public bool Equals(Scene o) => _data == o._data;
@@ -50,7 +47,6 @@ namespace UnityEngine.SceneManagement {
         static readonly Data _dontDestroy = new Data { BuildIndex = -1, Name = "DontDestroyOnLoad", Loaded = true, Handle = -1 };
 
         public static readonly List<(string name, Action build)> BuildScenes = new List<(string name, Action build)>();
-        public static int sceneCountInBuildSettings => BuildScenes.Count;
         internal static Scene DontDestroyScene => new Scene { _data = _dontDestroy };
 
         internal static Scene SceneForNewObject() {
@@ -61,7 +57,6 @@ namespace UnityEngine.SceneManagement {
             return new Scene { _data = _building ?? _active };
         }
 
-        public static Scene GetActiveScene() => new Scene { _data = _active };
         public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene { _data = _loaded.FirstOrDefault(d => d.BuildIndex == buildIndex) };
 
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) =>
