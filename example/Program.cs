@@ -10,6 +10,13 @@ public static class Program
 {
     public static int Main(string[] args)
     {
+        var safeArea = Array.IndexOf(args, "--safe-area");
+        if (safeArea >= 0)
+        {
+            var r = args[safeArea + 1].Split(',').Select(float.Parse).ToArray();
+            Screen.safeArea = new Rect(r[0], r[1], r[2], r[3]);
+            args = args.Where((_, i) => i != safeArea && i != safeArea + 1).ToArray();
+        }
         var dataFolder = Path.GetFullPath(args.Length > 0 ? args[0] : "example-data");
         Directory.CreateDirectory(dataFolder);
         Application.dataPath = Path.Combine(dataFolder, "Assets");
@@ -43,7 +50,7 @@ public static class Program
         switch (words[0])
         {
             case "frames": PlayerLoop.RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
-            case "click": Report(PlayerLoop.Click(Find(words[1]))); break;
+            case "click": Report(PlayerLoop.Click(Find(words[1]), words.Length > 3 ? new Vector2(float.Parse(words[2]), float.Parse(words[3])) : Vector2.zero)); break;
             case "press": Report(PlayerLoop.Press(Find(words[1]))); break;
             case "release": Report(PlayerLoop.Release(Find(words[1]))); break;
             case "swipe": Report(PlayerLoop.Swipe(Find(words[1]), Direction(words[2]))); break;
@@ -100,11 +107,29 @@ public static class Program
         foreach (var (path, t) in PlayerLoop.Roots.SelectMany(r => Walk(r.transform, "")))
         {
             var text = t.GetComponent<TMPro.TMP_Text>()?.text ?? t.GetComponent<UnityEngine.UI.Text>()?.text;
-            Console.WriteLine(string.IsNullOrEmpty(text) ? path : $"{path}: \"{text.Replace("\n", "\\n")}\"");
+            Console.WriteLine(path + Details(t) + (string.IsNullOrEmpty(text) ? "" : $": \"{text.Replace("\n", "\\n")}\""));
             PrintTexture(t.GetComponent<UnityEngine.UI.RawImage>()?.texture as Texture2D);
         }
         PrintLevel();
     }
+
+    // The colour of an object's graphic, the camera's background, size and height, a canvas's
+    // reference size and a spacer's height.
+    static string Details(Transform t)
+    {
+        var details = new System.Collections.Generic.List<string>();
+        var graphic = t.GetComponent<UnityEngine.UI.Graphic>();
+        if (graphic != null) details.Add(Hex(graphic.color));
+        var camera = t.GetComponent<Camera>();
+        if (camera != null) details.Add($"background {Hex(camera.backgroundColor)}, size {camera.orthographicSize:0.##}, y {t.position.y:0.##}");
+        var scaler = t.GetComponent<UnityEngine.UI.CanvasScaler>();
+        if (scaler != null) details.Add($"reference {scaler.referenceResolution.x:0.#}x{scaler.referenceResolution.y:0.#}");
+        var spacer = t.GetComponent<UnityEngine.UI.LayoutElement>();
+        if (spacer != null && spacer.preferredHeight >= 0) details.Add($"height {spacer.preferredHeight:0.#}");
+        return details.Count == 0 ? "" : " [" + string.Join(", ", details) + "]";
+    }
+
+    static string Hex(Color32 c) => $"#{c.r:X2}{c.g:X2}{c.b:X2}{c.a:X2}";
 
     // A raw image's texture as a grid of RGB hex colours, top row first.
     static void PrintTexture(Texture2D texture)

@@ -14,6 +14,7 @@ public static partial class BuildSettings
         var undo = Node("UndoMove", hud);
         var button = Image("UndoButton", undo.transform);
         var icon = Image("Icon", button.transform);
+        Add<UiIcon>(icon.gameObject, ("Image", icon.Image), ("Style", UiIconStyle.InGame));
         var sign = Image("CountSign", button.transform);
         Add<UndoMoveView>(undo,
             ("_undoButton", Add<UiInGameButton>(button.gameObject, ("Image", button), ("Icon", icon))),

@@ -28,6 +28,7 @@ public static partial class BuildSettings
     {
         var view = Screen<LevelSelectorView>("LevelSelector");
         var scrollRect = Add<ScrollRect>(Node("Levels", view.transform));
+        Add<UiScrollView>(scrollRect.gameObject, ("VerticalScrollbar", Add<Image>(Node("Scrollbar", scrollRect.transform))));
         Add<LevelSelectorView>(view.gameObject, ("_levelItemPrefab", Resources.Load<LevelItemView>("LevelItem")),
             ("_levelItemParent", Node("Content", scrollRect.transform).transform), ("_scrollRect", scrollRect));
         return view.gameObject;

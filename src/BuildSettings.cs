@@ -93,6 +93,7 @@ public static partial class BuildSettings
     {
         var view = Screen<GdprPopup>("GdprPopup");
         view.Text = Label("Text", view.transform);
+        Add<UiLabelLink>(view.Text.gameObject, ("OnPointerClickHandler", Add<OnPointerClickHandler>(view.Text.gameObject)), ("UiLabel", view.Text));
         view.OptInButton = Button("OptInButton", view.transform, "OK");
         return view.gameObject;
     }

@@ -314,10 +314,13 @@ public class GeneratorTest : MonoBehaviour, IAnyGameInitializedListener, IAnySta
         var solveColors = colors.Select(x => x.Solve).ToArray();
 
         var levelTexture = _texture;
-        // Both passes read the same preview texture. Start colours give the pieces, solve colours
-        // give the hint shapes, and any non-empty pixel counts as a level cell.
+        // Both passes read the same preview texture, painted with hints while they read. Start
+        // colours give the pieces, solve colours give the hint shapes, and any non-empty pixel
+        // counts as a level cell.
+        PaintLevel(true);
         var positions = GetLevelTiles(out var shapes, levelTexture, startColors);
         GetLevelTiles(out var solvedShapes, levelTexture, solveColors);
+        PaintLevel(_showHintsToggle.isOn);
 
         // The level index passed here is fixed for play-testing.
         CreateLevel(positions, solvedShapes).isShowHint = _showHintsToggle.isOn;

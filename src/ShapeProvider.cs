@@ -63,8 +63,8 @@ public class ShapeProvider
     }
 
     /// <summary>
-    /// Shapes wider or taller than 4 must fold along the other axis; when both are too large, null
-    /// is returned.
+    /// Shapes wider or taller than 4 must fold along that axis; when both are too large, null is
+    /// returned.
     /// </summary>
     private FoldDirection? GetFoldDirection(Shape shape)
     {
@@ -72,10 +72,10 @@ public class ShapeProvider
             return null;
         
         if (shape.Bounds.width > _thresholdSize.x)
-            return Random.Range(0, 2) == 0 ? FoldDirection.Down : FoldDirection.Up;
+            return Random.Range(0, 2) == 0 ? FoldDirection.Left : FoldDirection.Right;
         
         if (shape.Bounds.height > _thresholdSize.y)
-            return Random.Range(0, 2) == 0 ? FoldDirection.Left : FoldDirection.Right;
+            return Random.Range(0, 2) == 0 ? FoldDirection.Down : FoldDirection.Up;
         
         return _foldDirections[Random.Range(0, _foldDirections.Length)];
     }

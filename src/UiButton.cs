@@ -68,11 +68,6 @@ public class UiButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
         _onClick += onClick;
     }
 
-    public void RemoveClickListener(UiButtonClickDelegate onClick)
-    {
-        _onClick -= onClick;
-    }
-
     void UpdateState()
     {
         if (IsThemeable)

@@ -63,11 +63,6 @@ public class UiImageButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         _onClick += onClick;
     }
 
-    public void RemoveClickListener(UiImageButtonClickDelegate onClick)
-    {
-        _onClick -= onClick;
-    }
-
     void UpdateState()
     {
         if (IsThemeable)

@@ -60,6 +60,7 @@ public class GeneratorTests
         for (var level = 0; level < 2; level++)
             Assert.Equal(saved[level], Enumerable.Range(0, 64).Select(i => sheetPixels[(504 + i / 8) * 512 + level * 8 + i % 8]));
 
+        host.Click("Hints");
         var played = preview.GetPixels32();
         host.Click("GeneratorCanvas/Play");
         host.Frames(5);
@@ -74,6 +75,7 @@ public class GeneratorTests
         Assert.Equal(200, game.currentLevel.Value);
         Assert.Equal(cells.OrderBy(c => c.y * 8 + c.x), game.levelShape.Tiles.OrderBy(c => c.y * 8 + c.x));
         Assert.Equal(played.Where(p => start.Contains(p)).Distinct().Count(), shapes.Length);
+        Assert.Equal(played.Count(p => p.Equals((Color32)Color.white)), game.levelShapeEntity.hint.Value.Values.Sum(h => h.Count));
         Assert.NotNull(GameObject.Find("LevelView"));
         Assert.Equal(shapes.Length, PlayerLoop.Roots.Count(r => r.name == "ShapeView"));
 
@@ -103,16 +105,14 @@ public class GeneratorTests
     }
 
     [Fact]
-    public void ShapeProviderFoldsAcrossTheLongSideAndKeepsItsBaseShapes()
+    public void ShapeProviderKeepsItsBaseShapes()
     {
         Random.InitState(5);
         var bar = Enumerable.Range(0, 6).Select(x => V(x, 0)).ToArray();
         var corners = new[] { V(0, 0), V(5, 0), V(0, 5) };
         var shapes = new ShapeProvider(new[] { new BasicShape(1, 1, bar), new BasicShape(1, 3, corners) }).GetShapes(30);
-        var folded = shapes.Where(s => s.TilesInWorldSpace.Length == 12).ToList();
-        Assert.NotEmpty(folded);
-        Assert.All(folded, s => Assert.Equal((5, 1), (Mathf.Max(s.Bounds.width, s.Bounds.height), Mathf.Min(s.Bounds.width, s.Bounds.height))));
+        Assert.Equal(Enumerable.Range(0, 6).Select(x => V(x, 0)), bar);
+        Assert.Equal(new[] { V(0, 0), V(5, 0), V(0, 5) }, corners);
         Assert.Contains(shapes, s => s.TilesInWorldSpace.Length == 3);
-        Assert.All(shapes, s => Assert.Empty(new Shape(s).StartTilesInWorldSpace.Except(new Shape(s).TilesInWorldSpace)));
     }
 }

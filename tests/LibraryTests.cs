@@ -23,11 +23,10 @@ public class LibraryTests
     [Fact]
     public void RotateTurnsTheShapeAQuarterClockwise()
     {
-        var shape = new Shape(new[] { V(0, 0), V(1, 0), V(2, 0) });
+        var shape = new Shape(new[] { V(0, 0), V(1, 0), V(0, 1) });
         shape.Rotate(1);
-        var xs = shape.TilesInWorldSpace.Select(t => t.x).Distinct();
-        Assert.Single(xs);
-        Assert.Equal(3, shape.TilesInWorldSpace.Select(t => t.y).Distinct().Count());
+        var tiles = shape.TilesInWorldSpace;
+        Assert.Equal(new[] { V(0, -1), V(1, 0) }, new[] { tiles[1] - tiles[0], tiles[2] - tiles[0] });
     }
 
     [Fact]

@@ -14,6 +14,10 @@ public class StartTests
             folder = host.DataFolder;
             host.Frames(2);
             Assert.NotNull(GameObject.Find("AppCanvas/SplashScreen"));
+            // The link's middle on the stand-in's one line of 18 px glyphs; the text's centre has no link.
+            var text = host.Find("AppCanvas/GdprPopup/Text");
+            Assert.True(PlayerLoop.Click(text) & PlayerLoop.Click(text, new Vector2(1602, 0)));
+            Assert.Equal(new[] { "https://privacy.example" }, Application.OpenedURLs);
             host.Click("AppCanvas/GdprPopup/OptInButton");
             Assert.Equal(GdprConsent.OptIn, host.Contexts.app.gdpr.Value);
             Assert.Null(GameObject.Find("GameSceneRoot"));

@@ -211,7 +211,6 @@ namespace Entitas {
         event GroupUpdated<TEntity> OnEntityUpdated;
         int count { get; }
         IMatcher<TEntity> matcher { get; }
-        bool ContainsEntity(TEntity entity);
         TEntity[] GetEntities();
         List<TEntity> GetEntities(List<TEntity> buffer);
         TEntity GetSingleEntity();
@@ -270,10 +269,6 @@ namespace Entitas {
             _entitiesCache = null;
             entity.Release(this);
             return true;
-        }
-
-        public bool ContainsEntity(TEntity entity) {
-            return _entities.Contains(entity);
         }
 
         public TEntity[] GetEntities() {

@@ -1,11 +1,9 @@
 // Stand-in for Firebase Messaging: token and messages reach subscribers; RaiseToken/RaiseMessage let the host or tests deliver them.
 using System;
-using System.Collections.Generic;
 
 namespace Firebase.Messaging {
     public sealed class FirebaseMessage {
         public string MessageId { get; set; }
-        public IDictionary<string, string> Data { get; set; } = new Dictionary<string, string>();
     }
 
     public sealed class TokenReceivedEventArgs : EventArgs {
@@ -18,13 +16,12 @@ namespace Firebase.Messaging {
         public MessageReceivedEventArgs(FirebaseMessage message) { Message = message; }
     }
 
-    // Like the SDK, a token or messages that arrive before anyone listens are kept and delivered
-    // to the first subscriber.
+    // Like the SDK, a token that arrives before anyone listens is kept and delivered to the first
+    // subscriber.
     public static class FirebaseMessaging {
         static readonly object _lock = new object();
         static EventHandler<TokenReceivedEventArgs> _tokenReceived;
         static EventHandler<MessageReceivedEventArgs> _messageReceived;
-        static readonly Queue<FirebaseMessage> _pending = new Queue<FirebaseMessage>();
         static string _token;
         static bool _registrationOnInit;
 
@@ -38,11 +35,7 @@ namespace Firebase.Messaging {
         }
 
         public static event EventHandler<MessageReceivedEventArgs> MessageReceived {
-            add {
-                FirebaseMessage[] pending;
-                lock (_lock) { _messageReceived += value; pending = _pending.ToArray(); _pending.Clear(); }
-                foreach (var message in pending) value(null, new MessageReceivedEventArgs(message));
-            }
+            add { lock (_lock) _messageReceived += value; }
             remove { lock (_lock) _messageReceived -= value; }
         }
 
@@ -64,10 +57,7 @@ namespace Firebase.Messaging {
 
         public static void RaiseMessage(FirebaseMessage message) {
             EventHandler<MessageReceivedEventArgs> handler;
-            lock (_lock) {
-                handler = _messageReceived;
-                if (handler == null) _pending.Enqueue(message);
-            }
+            lock (_lock) handler = _messageReceived;
             Console.WriteLine("Firebase: Messaging message " + message.MessageId);
             handler?.Invoke(null, new MessageReceivedEventArgs(message));
         }

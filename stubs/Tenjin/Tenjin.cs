@@ -5,10 +5,6 @@ using System.Collections.Generic;
 public class BaseTenjin {
     bool _optedOut;
 
-    public string ApiKey { get; private set; }
-
-    public BaseTenjin(string apiKey) { ApiKey = apiKey; }
-
     public void Connect() { Send("Connect"); }
     public void OptIn() { _optedOut = false; Console.WriteLine("Tenjin: OptIn"); }
     public void OptOut() { _optedOut = true; Console.WriteLine("Tenjin: OptOut"); }
@@ -25,7 +21,7 @@ public static class Tenjin {
 
     public static BaseTenjin getInstance(string apiKey) {
         lock (_instances) {
-            if (!_instances.TryGetValue(apiKey ?? "", out var instance)) _instances[apiKey ?? ""] = instance = new BaseTenjin(apiKey);
+            if (!_instances.TryGetValue(apiKey ?? "", out var instance)) _instances[apiKey ?? ""] = instance = new BaseTenjin();
             return instance;
         }
     }

@@ -125,7 +125,6 @@ namespace UnityEngine {
 
     public enum FilterMode { Point, Bilinear, Trilinear }
     public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
     public class Texture : Object {
         public int width { get; protected set; }
@@ -137,7 +136,6 @@ namespace UnityEngine {
     public sealed class Texture2D : Texture {
         Color32[] _pixels = new Color32[0];
         public Texture2D(int width, int height) { Resize(width, height); }
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
 
         void Resize(int w, int h) {
             width = w;
@@ -193,9 +191,8 @@ namespace UnityEngine {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) =>
-            new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture.name };
+            new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture.name };
     }
 
     public sealed class AudioClip : Object {

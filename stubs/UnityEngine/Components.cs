@@ -40,8 +40,7 @@ namespace UnityEngine {
 
     public sealed class ParticleSystem : Component {
         public bool isPlaying { get; private set; }
-        public int PlayCount { get; private set; }
-        public void Play() { isPlaying = true; PlayCount++; }
+        public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
     }
 
@@ -59,11 +58,14 @@ namespace UnityEngine {
             _playing = true;
             _startedAt = AudioSettings.dspTime;
             Played.Add(clip);
+            Print("Play " + clip.name);
         }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) {
             if (clip == null) Debug.LogError("PlayOneShot was called with a null AudioClip.");
-            else Played.Add(clip);
+            else { Played.Add(clip); Print("PlayOneShot " + clip.name); }
         }
-        public void Stop() => _playing = false;
+        public void Stop() { _playing = false; Print("Stop " + clip?.name); }
+        // What would be heard; a muted source prints nothing.
+        void Print(string what) { if (!mute) System.Console.WriteLine("Audio: " + what); }
     }
 }

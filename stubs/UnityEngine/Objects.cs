@@ -23,10 +23,6 @@ namespace UnityEngine {
         public override string ToString() => $"{name} ({GetType().FullName})";
 
         public static void Destroy(Object obj) { if (obj) PlayerLoop.DeferDestroy(obj); }
-        public static void DontDestroyOnLoad(Object target) {
-            var go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go) go.transform.root.gameObject._scene = SceneManager.DontDestroyScene;
-        }
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
             var copy = Instantiate(original, null);
@@ -89,8 +85,6 @@ namespace UnityEngine {
         public bool activeSelf => _active;
         public bool activeInHierarchy => _active && !_destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public Scene scene => transform.parent != null ? transform.root.gameObject._scene : _scene;
-        public bool CompareTag(string t) => tag == t;
-
         public void SetActive(bool value) {
             if (_active == value) return;
             bool was = activeInHierarchy;

@@ -61,13 +61,14 @@ namespace UnityEngine {
 
         public static void PressKey(KeyCode key) => Input.Press(key);
 
-        public static bool Click(GameObject go) => Press(go) | Release(go);
-        public static bool Press(GameObject go) {
+        // A press or click lands on the object's centre, or the given offset from it in screen pixels.
+        public static bool Click(GameObject go, Vector2 offset = default) => Press(go, offset) | Release(go, offset);
+        public static bool Press(GameObject go, Vector2 offset = default) {
             _pressed = go;
-            return Deliver<IPointerDownHandler>(go, Data(go, Vector2.zero), (h, e) => h.OnPointerDown(e));
+            return Deliver<IPointerDownHandler>(go, Data(go, offset), (h, e) => h.OnPointerDown(e));
         }
-        public static bool Release(GameObject go) {
-            var e = Data(go, Vector2.zero);
+        public static bool Release(GameObject go, Vector2 offset = default) {
+            var e = Data(go, offset);
             bool up = Deliver<IPointerUpHandler>(go, e, (h, d) => h.OnPointerUp(d));
             bool click = _pressed == go && Deliver<IPointerClickHandler>(go, e, (h, d) => h.OnPointerClick(d));
             _pressed = null;
@@ -83,10 +84,9 @@ namespace UnityEngine {
             any |= Deliver<IEndDragHandler>(go, e, (h, d) => h.OnEndDrag(d));
             return any;
         }
-        static PointerEventData Data(GameObject go, Vector2 delta) {
-            var start = (Vector2)go.transform.position;
-            Input.mousePosition = start + delta;
-            return new PointerEventData { pressPosition = start, position = start + delta, delta = delta, pointerPress = go };
+        static PointerEventData Data(GameObject go, Vector2 offset) {
+            Input.mousePosition = (Vector2)go.transform.position + offset;
+            return new PointerEventData { position = Input.mousePosition };
         }
         static bool Deliver<T>(GameObject go, PointerEventData data, Action<T, PointerEventData> call) where T : class {
             if (!go || !go.activeInHierarchy) return false;

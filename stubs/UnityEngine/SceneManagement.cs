@@ -44,10 +44,8 @@ namespace UnityEngine.SceneManagement {
         static readonly List<Data> _loaded = new List<Data>();
         static readonly List<AsyncOperation> _pending = new List<AsyncOperation>();
         static Data _active, _building;
-        static readonly Data _dontDestroy = new Data { BuildIndex = -1, Name = "DontDestroyOnLoad", Loaded = true, Handle = -1 };
 
         public static readonly List<(string name, Action build)> BuildScenes = new List<(string name, Action build)>();
-        internal static Scene DontDestroyScene => new Scene { _data = _dontDestroy };
 
         internal static Scene SceneForNewObject() {
             if (_building == null && _active == null) {
@@ -95,7 +93,7 @@ namespace UnityEngine.SceneManagement {
 
         static void Load(int index, LoadSceneMode mode) {
             if (mode == LoadSceneMode.Single) {
-                foreach (var go in PlayerLoop.Roots.Where(g => g._scene._data != _dontDestroy)) PlayerLoop.DestroyNow(go);
+                foreach (var go in PlayerLoop.Roots) PlayerLoop.DestroyNow(go);
                 foreach (var d in _loaded) d.Loaded = false;
                 _loaded.Clear();
                 _active = null;

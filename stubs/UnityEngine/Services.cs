@@ -17,7 +17,6 @@ namespace UnityEngine.Video {
         public event EventHandler loopPointReached;
         public VideoClip clip { get => _clip; set { _clip = value; isPlaying = false; } }
         public string url { get; set; }
-        public bool isLooping { get; set; }
         public bool isPlaying { get; private set; }
         public double length => clip != null && clip.length > 0 ? clip.length : 1.0;
         public void Play() {
@@ -30,7 +29,7 @@ namespace UnityEngine.Video {
         void Update() {
             if (!isPlaying || AudioSettings.dspTime - _startedAt < length) return;
             _startedAt += length;
-            if (!isLooping) isPlaying = false;
+            isPlaying = false;
             loopPointReached?.Invoke(this);
         }
     }
