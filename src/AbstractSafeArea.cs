@@ -6,12 +6,14 @@ using UnityEngine;
 public abstract class AbstractSafeArea : MonoBehaviour, IAnySafeAreaListener
 {
     protected Contexts _contexts;
+    private AppEntity _listener;
 
     protected virtual void Start()
     {
         _contexts = Contexts.sharedInstance;
-        // The listener entity is created but never destroyed, so each instance stays subscribed.
-        _contexts.app.CreateEntity().AddAnySafeAreaListener(this);
+        // The listener entity is destroyed with this component.
+        _listener = _contexts.app.CreateEntity();
+        _listener.AddAnySafeAreaListener(this);
         var safeArea = _contexts.app.safeArea;
         // Applies the current value at once, since the event only fires on later changes.
         OnAnySafeArea(_contexts.app.safeAreaEntity, safeArea.Top, safeArea.Bottom, safeArea.Left, safeArea.Right);
@@ -25,13 +27,15 @@ public abstract class AbstractSafeArea : MonoBehaviour, IAnySafeAreaListener
             yMin = bottom
         };
 
-        // Horizontal insets are discarded; only top and bottom cutouts shape the area.
-        left = right = 0;
-
         area.xMin = left;
         area.xMax = Screen.width - right;
 
         UpdateLayout(area);
+    }
+
+    private void OnDestroy()
+    {
+        _listener?.Destroy();
     }
 
     protected abstract void UpdateLayout(Rect area);

@@ -1,12 +1,13 @@
 /*
  * Activates the scene root's GameObject once the game-initialized flag is set, listening through a
- * new app entity created in Awake.
+ * new app entity created in Awake and destroyed with the root.
  */
 using UnityEngine;
 
 public class GameSceneRoot : SceneRootBehaviour, IAnyGameInitializedListener
 {
     Contexts _contexts;
+    AppEntity _listener;
 
     protected override void Awake()
     {
@@ -14,8 +15,13 @@ public class GameSceneRoot : SceneRootBehaviour, IAnyGameInitializedListener
 
         _contexts = Contexts.sharedInstance;
 
-        var appEntity = _contexts.app.CreateEntity();
-        appEntity.AddAnyGameInitializedListener(this);
+        _listener = _contexts.app.CreateEntity();
+        _listener.AddAnyGameInitializedListener(this);
+    }
+
+    void OnDestroy()
+    {
+        _listener.Destroy();
     }
 
     public void OnAnyGameInitialized(AppEntity entity)

@@ -38,7 +38,8 @@ public sealed class InitFirebaseSystem : ReactiveSystem<AppEntity>, IInitializeS
 
     protected override void Execute(List<AppEntity> entities) {
         FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task => _contexts.app.mainThreadDispatcher.Value.Queue(() => {
-            var dependencyStatus = task.Result;
+            // A faulted or cancelled check counts as unavailable, so the pending marker still goes.
+            var dependencyStatus = task.Status == TaskStatus.RanToCompletion ? task.Result : DependencyStatus.UnavailableOther;
             if (dependencyStatus == DependencyStatus.Available) {
                 _logger.Debug("Firebase initialized");
 

@@ -37,12 +37,11 @@ public class LevelSelectorView : ModalUnityView, IAnyCloseAllPopupsListener
         }
         else
         {
-            // Blink is not refreshed here, so it stays on the level that was highest at first
-            // build.
             for (int i = 0; i < _contexts.config.level.LevelTextures.Length; i++)
             {
                 _levelItemViews[i].SetActive(i <= SavegameService.Instance.HighestLevel);
                 _levelItemViews[i].SetStar(i < SavegameService.Instance.HighestLevel);
+                _levelItemViews[i].SetBlink(i == SavegameService.Instance.HighestLevel);
             }
         }
 

@@ -57,7 +57,7 @@ public class Shape
         // tile-space origin. For tiles (0,0) and (1,0) the centre is (0.5,0), so Position becomes
         // that rounded value.
         _localCenterOfMass = _tiles.Average();
-        Position = CenterOfMass.ToVector2Int();
+        Position = _localCenterOfMass.ToVector2Int();
 
 
         var minX = _tiles.Min(x => x.x);
@@ -174,13 +174,13 @@ public class Shape
             for (var t = 0; t < _tiles.Length; t++)
             {
                 var tile = _tiles[t];
-                // Rotates 90 degrees per step and adds the bounds height to keep coordinates from
-                // going negative. Bounds is not recomputed between steps, and UpdateTiles resets
-                // the start tiles and position afterwards.
-                _tiles[t] = new Vector2Int(tile.y, -tile.x + Bounds.height);
+                // Rotates 90 degrees per step and adds the bounds width to keep coordinates from
+                // going negative. UpdateTiles recomputes the bounds after each step and resets the
+                // start tiles and position.
+                _tiles[t] = new Vector2Int(tile.y, -tile.x + Bounds.width);
             }
-        }
 
-        UpdateTiles();
+            UpdateTiles();
+        }
     }
 }

@@ -13,7 +13,7 @@ public class SpriteToArrayTest : MonoBehaviour
         // Ten degrees are taken off the field of view to leave a margin around the cube.
         var halfFOV = (_camera.fieldOfView - 10) * Mathf.Deg2Rad * 0.5f;
         var camHeight = _cube.localScale.y / 2 / Mathf.Tan(halfFOV);
-        var camWidth = _cube.localScale.x / 2 / Mathf.Tan(halfFOV * _camera.aspect);
+        var camWidth = _cube.localScale.x / 2 / (Mathf.Tan(halfFOV) * _camera.aspect);
 
         // The larger distance makes both the height and the width fit in view.
         _distance = Mathf.Max(camHeight, camWidth);

@@ -27,6 +27,15 @@ public class LibraryTests
         shape.Rotate(1);
         var tiles = shape.TilesInWorldSpace;
         Assert.Equal(new[] { V(0, -1), V(1, 0) }, new[] { tiles[1] - tiles[0], tiles[2] - tiles[0] });
+
+        // A line wider than tall, turned once and twice, keeps its tiles at non-negative offsets,
+        // and the position is the rounded centre of the turned tiles, not added to the old one.
+        var line = new Shape(new[] { V(0, 0), V(1, 0), V(2, 0) }) { Position = V(5, 5) };
+        line.Rotate(1);
+        Assert.Equal(new[] { V(0, 2), V(0, 1), V(0, 0) }, line.TilesInWorldSpace.Select(t => t - line.Position));
+        Assert.Equal(V(0, 1), line.Position);
+        line.Rotate(1);
+        Assert.Equal(new[] { V(2, 0), V(1, 0), V(0, 0) }, line.TilesInWorldSpace.Select(t => t - line.Position));
     }
 
     [Fact]

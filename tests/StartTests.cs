@@ -67,12 +67,22 @@ public class StartTests
     [Fact]
     public void TheSafeAreaReachesTheCanvasAndTheCamera()
     {
-        Screen.safeArea = new Rect(0, 100, 1080, 1720);
+        // A 60 px left inset widens the canvas reference too.
+        Screen.safeArea = new Rect(60, 100, 1000, 1720);
         using var host = new GameHost();
         host.Frames(2);
         Assert.Equal(100, host.Contexts.app.safeArea.Top);
-        Assert.Equal(2120, host.Find("AppCanvas").GetComponent<CanvasScaler>().referenceResolution.y, 1);
+        var reference = host.Find("AppCanvas").GetComponent<CanvasScaler>().referenceResolution;
+        Assert.Equal(1160, reference.x, 1);
+        Assert.Equal(2120, reference.y, 1);
         Assert.Equal(110.4f, host.Find("AppCanvas/Top").GetComponent<LayoutElement>().preferredHeight, 1);
         Assert.Equal(8 * 1920 / 1720f, Camera.main.orthographicSize, 2);
+
+        // A destroyed safe-area component takes its listener with it.
+        var listeners = host.Contexts.app.GetGroup(AppMatcher.AnySafeAreaListener);
+        var count = listeners.count;
+        Object.Destroy(host.Find("AppCanvas").GetComponent<SafeAreaCanvas>());
+        host.Frames(1);
+        Assert.Equal(count - 1, listeners.count);
     }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 namespace Firebase {
-    public enum DependencyStatus { Available }
+    public enum DependencyStatus { Available, UnavailableOther }
 
     public sealed class FirebaseApp {
         static FirebaseApp _default;
