@@ -24,7 +24,7 @@ public sealed class ContinueWithGdprConsentSystem : ReactiveSystem<AppEntity> {
 
     protected override void Execute(List<AppEntity> entities) {
         // OptIn leads to true, and OptOut to false.
-        var consentValue = _contexts.app.gdpr.Value == GdprConsent.OptOut;
-        _contexts.app.SetContinueWithGdprConsent(!consentValue);
+        var isOptOut = _contexts.app.gdpr.Value == GdprConsent.OptOut;
+        _contexts.app.SetContinueWithGdprConsent(!isOptOut);
     }
 }

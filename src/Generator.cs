@@ -42,10 +42,10 @@ public class Generator {
         foreach (var shape in _currentLevel.Shapes) {
             var foldableDirections = shape.GetFoldableDirections(_currentLevel);
 
-            foreach (var ud in foldableDirections) {
-                for (var i = 0; i < ud.Value; i++) {
-                    shape.Fold(ud.Key);
-                    Debug.Log(ud.Key);
+            foreach (var foldableDirection in foldableDirections) {
+                for (var i = 0; i < foldableDirection.Value; i++) {
+                    shape.Fold(foldableDirection.Key);
+                    Debug.Log(foldableDirection.Key);
                 }
             }
         }
@@ -62,11 +62,10 @@ public class Generator {
     /// shapes.
     /// </summary>
     public void GenerateForAllPermutations(byte[] list) {
-        int x = list.Length - 1;
-        GetPer(list, 0, x);
+        GeneratePermutations(list, 0, list.Length - 1);
     }
 
-    private void GetPer(byte[] list, int k, int m) {
+    private void GeneratePermutations(byte[] list, int k, int m) {
         if (k == m) {
             var level = GenerateLevelFromShapes(list);
 
@@ -77,7 +76,7 @@ public class Generator {
         } else {
             for (int i = k; i <= m; i++) {
                 Swap(ref list[k], ref list[i]);
-                GetPer(list, k + 1, m);
+                GeneratePermutations(list, k + 1, m);
                 Swap(ref list[k], ref list[i]);
             }
         }

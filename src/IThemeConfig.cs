@@ -33,7 +33,7 @@ public interface IThemeConfig
 
     [ConfigHeader("Images")]
     UiThemableImageStyleContent PopUpBackgroundColor { get; }
-    UiThemableImageStyleContent HinOverlayColor { get; }
+    UiThemableImageStyleContent HintOverlayColor { get; }
 
     [ConfigHeader("Switch")]
     Sprite SwitchOuterSprite { get; }

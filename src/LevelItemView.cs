@@ -44,7 +44,7 @@ public class LevelItemView : MonoBehaviour, IPointerClickHandler
 
         // Locked look: background darkened 30% toward black, both at half alpha.
         _backgroundImage.color = Color.Lerp(_color, Color.black, 0.3f).SetA(0.5f);
-        _levelText.color = Color.Lerp(_color, Color.white, 0.5f).SetA(0.5f).SetA(0.5f);
+        _levelText.color = Color.Lerp(_color, Color.white, 0.5f).SetA(0.5f);
     }
     
     public void SetStar(bool isActive)

@@ -38,19 +38,19 @@ public class SafeAreaCanvas : AbstractSafeArea
 
         // Sum of the inset on each side along an axis, e.g. top 80 plus bottom 20 gives 100
         // vertically.
-        var usableScreenSize = new Vector2(Screen.width - safeArea.xMax + safeArea.xMin, Screen.height - safeArea.yMax + safeArea.yMin);
+        var totalInsets = new Vector2(Screen.width - safeArea.xMax + safeArea.xMin, Screen.height - safeArea.yMax + safeArea.yMin);
         // Each spacer gets its share of the cutout; zero total insets give zero to avoid dividing
         // by zero.
         if (Top != null)
-            Top.preferredHeight = usableScreenSize.y > 0 ? cutoutResolution.y * (Screen.height - safeArea.yMax) / usableScreenSize.y : 0;
+            Top.preferredHeight = totalInsets.y > 0 ? cutoutResolution.y * (Screen.height - safeArea.yMax) / totalInsets.y : 0;
 
         if (Bottom != null)
-            Bottom.preferredHeight = usableScreenSize.y > 0 ? cutoutResolution.y * safeArea.yMin / usableScreenSize.y : 0;
+            Bottom.preferredHeight = totalInsets.y > 0 ? cutoutResolution.y * safeArea.yMin / totalInsets.y : 0;
 
         if (Left != null)
-            Left.preferredWidth = usableScreenSize.x > 0 ? cutoutResolution.x * safeArea.xMin / usableScreenSize.x : 0;
+            Left.preferredWidth = totalInsets.x > 0 ? cutoutResolution.x * safeArea.xMin / totalInsets.x : 0;
 
         if (Right != null)
-            Right.preferredWidth = usableScreenSize.x > 0 ? cutoutResolution.x * (Screen.width - safeArea.xMax) / usableScreenSize.x : 0;
+            Right.preferredWidth = totalInsets.x > 0 ? cutoutResolution.x * (Screen.width - safeArea.xMax) / totalInsets.x : 0;
     }
 }

@@ -37,7 +37,7 @@ public class ScriptableThemeConfig : ScriptableObject, IThemeConfig {
     UiThemableImageStyleContent _popUpBackgroundColor;
 
     [SerializeField]
-    UiThemableImageStyleContent _hinOverlayColor;
+    UiThemableImageStyleContent _hintOverlayColor;
 
     [SerializeField, Header("Switch")]
     Sprite _switchOuterSprite;
@@ -100,7 +100,7 @@ public class ScriptableThemeConfig : ScriptableObject, IThemeConfig {
 
     public UiThemableImageStyleContent PopUpBackgroundColor { get { return _popUpBackgroundColor; } }
 
-    public UiThemableImageStyleContent HinOverlayColor { get { return _hinOverlayColor; } }
+    public UiThemableImageStyleContent HintOverlayColor { get { return _hintOverlayColor; } }
 
     public Sprite SwitchOuterSprite { get { return _switchOuterSprite; } }
 

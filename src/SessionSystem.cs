@@ -38,7 +38,7 @@ public sealed class SessionSystem : ReactiveSystem<AppEntity>
 		{
 			// Whole seconds, truncated: a 90.9 second session reports 90.
 			var sessionLength = (int)(TimeService.UtcNow - _contexts.app.sessionStart.Value).TotalSeconds;
-			TrackingService.TracKSessionEnd(sessionLength);
+			TrackingService.TrackSessionEnd(sessionLength);
 		}
 		else
 		{

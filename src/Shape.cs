@@ -23,16 +23,16 @@ public class Shape
     /// <summary>
     /// These are the tiles before any fold, kept so the level can show each piece's starting form.
     /// </summary>
-    public Vector2Int[] _startTiles { get; private set; }
+    public Vector2Int[] StartTiles { get; private set; }
 
     public Vector2Int[] StartTilesInWorldSpace
     {
         get
         {
-            var shape = new Vector2Int[_startTiles.Length];
-            for (int i = 0; i < _startTiles.Length; i++)
+            var shape = new Vector2Int[StartTiles.Length];
+            for (int i = 0; i < StartTiles.Length; i++)
             {
-                shape[i] = _startTiles[i] + Position;
+                shape[i] = StartTiles[i] + Position;
             }
 
             return shape;
@@ -67,12 +67,12 @@ public class Shape
         var height = _tiles.Max(x => x.y) - minY;
 
         Bounds = new RectInt(minX, minY, width, height);
-        _startTiles = _tiles.ToArray();
+        StartTiles = _tiles.ToArray();
     }
 
     public Shape(Shape copy) : this(copy._tiles.ToArray())
     {
-        _startTiles = copy._startTiles.ToArray();
+        StartTiles = copy.StartTiles.ToArray();
     }
 
     private void SetWorldPos(Vector2Int value)

@@ -8,7 +8,7 @@ public class SpriteToArrayTest : MonoBehaviour
     private void Update()
     {
         // Get camera depth for object
-        float _distance;
+        float distance;
 
         // Ten degrees are taken off the field of view to leave a margin around the cube.
         var halfFOV = (_camera.fieldOfView - 10) * Mathf.Deg2Rad * 0.5f;
@@ -16,9 +16,9 @@ public class SpriteToArrayTest : MonoBehaviour
         var camWidth = _cube.localScale.x / 2 / (Mathf.Tan(halfFOV) * _camera.aspect);
 
         // The larger distance makes both the height and the width fit in view.
-        _distance = Mathf.Max(camHeight, camWidth);
+        distance = Mathf.Max(camHeight, camWidth);
 
         // Re-position camera with new distance.
-        _camera.transform.position = Vector3.zero.SetZ(-_distance);
+        _camera.transform.position = Vector3.zero.SetZ(-distance);
     }
 }

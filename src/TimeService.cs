@@ -31,9 +31,9 @@ public class TimeService
 	/// Shows the two largest units, e.g. 1 day 5 hours 3 minutes gives "1d 5h"; 75 seconds gives
 	/// "1m 15s".
 	/// </summary>
-	public string GetReadableTimeSpan(DateTime starDate, DateTime endDate)
+	public string GetReadableTimeSpan(DateTime startDate, DateTime endDate)
 	{
-		var timeSpan = endDate - starDate;
+		var timeSpan = endDate - startDate;
 
 		if(timeSpan.TotalDays >= 1)
 		{

@@ -76,7 +76,6 @@ public class UiIcon : MonoBehaviour, IThemeable
     void OnEnable()
     {
         AddThemeEventListeners();
-        var contexts = Contexts.sharedInstance;
         UpdateState();
     }
 

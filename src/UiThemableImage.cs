@@ -28,7 +28,7 @@ public class UiThemableImage : MonoBehaviour, IEnableable, IThemeable
         switch (style)
         {
             case UiThemableImageStyle.PopUp: return Theme.PopUpBackgroundColor;
-            case UiThemableImageStyle.HintOverlay: return Theme.HinOverlayColor;
+            case UiThemableImageStyle.HintOverlay: return Theme.HintOverlayColor;
             default: return Theme.PopUpBackgroundColor;
         }
     }

@@ -1,4 +1,4 @@
-// The level generator scene (job 17) and the generator rules it rests on.
+// The level generator scene and the generator rules it rests on.
 using System.IO;
 using System.Linq;
 using TMPro;

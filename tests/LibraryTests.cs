@@ -1,4 +1,4 @@
-// Library rules the jobs rest on: shapes and levels, time, random, Bezier, file sizes, extensions.
+// Library rules: shapes and levels, time, random, Bezier, file sizes, extensions.
 using System;
 using System.Linq;
 using SRF;

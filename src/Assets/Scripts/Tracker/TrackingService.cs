@@ -10,11 +10,11 @@
         public static TrackingService Instance;
 
         readonly Contexts _contexts;
-        private readonly ITracker[] _tracker;
+        private readonly ITracker[] _trackers;
 
         public void TrackAllLevelsCompleted(int level)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackCompleteAllLevels(level);
             }
@@ -22,7 +22,7 @@
 
         public void TrackLevelComplete(int level)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackLevelComplete(level);
             }
@@ -30,7 +30,7 @@
 
         public void TrackSkipLevel(int level)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackSkip(level);
             }
@@ -38,7 +38,7 @@
 
         public void TrackRetryLevel(int level)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackRetry(level);
             }
@@ -46,7 +46,7 @@
 
         public void TrackXpromo(XpromoEntry entry)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackXpromo(entry);
             }
@@ -63,7 +63,7 @@
             // the stored count skips past 10, 25 or 100, that milestone is never sent.
             if (total == 10)
             {
-                foreach (var tracker in _tracker)
+                foreach (var tracker in _trackers)
                 {
                     tracker.TrackInterstitials10();
                 }
@@ -72,7 +72,7 @@
 
             if (total == 25)
             {
-                foreach (var tracker in _tracker)
+                foreach (var tracker in _trackers)
                 {
                     tracker.TrackInterstitial25();
 
@@ -81,14 +81,14 @@
 
             if (total == 100)
             {
-                foreach (var tracker in _tracker)
+                foreach (var tracker in _trackers)
                 {
                     tracker.TrackInterstitials100();
                 }
             }
             
             // The milestone events go out before the show event for the same impression.
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackInterstitialShow(trigger, total);
             }
@@ -96,7 +96,7 @@
 
         public void TrackInterstitialClick(string trigger)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackInterstitialClick(trigger);
             }
@@ -104,7 +104,7 @@
 
         public void TrackInterstitialFail(string trigger)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackInterstitialFail(trigger);
             }
@@ -112,7 +112,7 @@
 
         public void TrackRewardedVideoShow(string trigger)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackRewardedVideoShow(trigger);
             }
@@ -120,7 +120,7 @@
 
         public void TrackRewardedVideoComplete(string trigger)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackRewardedVideoComplete(trigger);
             }
@@ -128,7 +128,7 @@
 
         public void TrackRewardedVideoClick(string trigger)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackRewardedVideoClick(trigger);
             }
@@ -136,7 +136,7 @@
 
         public void TrackRewardedVideoFail(string trigger)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackRewardedVideoFail(trigger);
             }
@@ -144,18 +144,15 @@
 
         public void TrackSessionStart()
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.TrackSessionStart();
             }
         }
 
-        /// <summary>
-        /// Name as it stands; callers must use this spelling.
-        /// </summary>
-        public void TracKSessionEnd(int duration)
+        public void TrackSessionEnd(int duration)
         {
-            foreach (var tracker in _tracker) 
+            foreach (var tracker in _trackers) 
             {
                 tracker.TrackSessionEnd(duration);
             }
@@ -165,15 +162,15 @@
         /// The trackers are stored as given, with no null check. An empty array makes every call do
         /// nothing, but interstitial shows still increase the count.
         /// </summary>
-        public TrackingService(Contexts contexts, params ITracker[] tracker)
+        public TrackingService(Contexts contexts, params ITracker[] trackers)
         {
             _contexts = contexts;
-            _tracker = tracker;
+            _trackers = trackers;
         }
 
         public void SetGdprConsent(bool consent)
         {
-            foreach (var tracker in _tracker)
+            foreach (var tracker in _trackers)
             {
                 tracker.SetGdprConsent(consent);
             }
